@@ -120,15 +120,21 @@ namespace AudRecord.Tests
         }
 
         // Under Mono no path that can be typed has invalid characters (only NUL and '/' are, and the
-        // text box ends at NUL), so the bad entry here is a port out of the range of a number.
+        // text box ends at NUL), so the bad entries here are a blank path, which the path methods refuse
+        // as they refuse invalid characters, and a port out of the range of a number.
         [Fact]
         public void AddSinkMarksABadEntryAndStaysOpen()
         {
             using (AddSink dialog = new AddSink())
             {
                 dialog.Show();
-                TextBox port = Find<TextBox>(dialog, "TextPortNumber");
+                TextBox path = Find<TextBox>(dialog, "TextFilePath"), port = Find<TextBox>(dialog, "TextPortNumber");
                 Color back = port.BackColor;
+                path.Text = "    ";
+                Find<Button>(dialog, "ButtonCreate").PerformClick();
+                Assert.True(dialog.Visible);
+                Assert.Equal(new[] { Color.Red, Color.Yellow }, new[] { path.BackColor, path.ForeColor });
+                path.Text = "";
                 port.Text = "99999999999";
                 Find<Button>(dialog, "ButtonCreate").PerformClick();
                 Assert.True(dialog.Visible);

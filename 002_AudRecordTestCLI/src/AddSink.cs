@@ -91,15 +91,19 @@ namespace AudRecordTestCLI {
             } else {
                 errbox = TextFilePath;
                 string fullpath = TextFilePath.Text;
-                string filename = Path.GetFileName(fullpath);
-                string pathonly = Path.GetDirectoryName(fullpath);
-                char[] invalidFileNameChars = Path.GetInvalidFileNameChars();
-                char[] invalidPathChars = Path.GetInvalidPathChars();
-                // if neither the file name nor the path contain invalid chars do a file target
-                if (filename.IndexOfAny(invalidFileNameChars) == -1  &&
-                    pathonly.IndexOfAny(invalidPathChars) == -1) {
-                    result.file = TextFilePath.Text;
-                    ok = true;
+                try {
+                    string filename = Path.GetFileName(fullpath);
+                    string pathonly = Path.GetDirectoryName(fullpath);
+                    char[] invalidFileNameChars = Path.GetInvalidFileNameChars();
+                    char[] invalidPathChars = Path.GetInvalidPathChars();
+                    // if neither the file name nor the path contain invalid chars do a file target
+                    if (filename.IndexOfAny(invalidFileNameChars) == -1  &&
+                        pathonly.IndexOfAny(invalidPathChars) == -1) {
+                        result.file = TextFilePath.Text;
+                        ok = true;
+                    }
+                } catch (ArgumentException) {
+                    // the path methods refuse a path with invalid chars (or only blanks): not ok
                 }
             }
             if (ok) {
